@@ -1,0 +1,19 @@
+// Stand-in for NGUI 2.x UILabel: holds the raw text ([00ff00]…[-] markup kept) and logs each new text, as a player would read it.
+using UnityEngine;
+
+public class UILabel : UIWidget {
+	string mText = "";
+
+	public string text {
+		get { return mText; }
+		set {
+			if (mText == value) return;
+			mText = value;
+			Debug.Log("[UILabel " + path(transform) + "] " + value);
+		}
+	}
+
+	static string path(Transform t) {
+		return t.parent == null ? t.name : path(t.parent) + "/" + t.name;
+	}
+}

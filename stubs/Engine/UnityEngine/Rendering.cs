@@ -1,0 +1,31 @@
+// Stand-in for UnityEngine rendering (Unity 4): Camera, RenderSettings, Material, Shader, LineRenderer — nothing is drawn.
+namespace UnityEngine {
+	public class Camera : Behaviour {
+		public Ray ScreenPointToRay(Vector3 position) {
+			return new Ray(position, Vector3.forward);
+		}
+	}
+
+	public static class RenderSettings {
+		public static bool fog;
+		public static Material skybox;
+	}
+
+	public class Material : Object {
+		public Shader shader;
+	}
+
+	public class Shader : Object {
+		public static Shader Find(string name) {
+			return new Shader { name = name };
+		}
+	}
+
+	public class LineRenderer : Component {
+		public void SetColors(Color start, Color end) {
+		}
+
+		public void SetPosition(int index, Vector3 position) {
+		}
+	}
+}
