@@ -1,0 +1,5 @@
+/// <summary> 提示框尺寸
+/// </summary>
+public enum AlertSize {
+	SmallAlert
+}

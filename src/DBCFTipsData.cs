@@ -1,0 +1,25 @@
+using System.Collections;
+using System.IO;
+using BIO2;
+using UnityEngine;
+
+/// <summary>
+/// 加载提示配置表的数据
+/// </summary>
+public static class DBCFTipsData {
+	public static ArrayList datas; // List<DBTips>
+
+	/// <summary>
+	/// 读取包内的配置表(只读一次)
+	/// </summary>
+	public static void init(){
+		if (datas != null)
+			return;
+		byte[] bs = File.ReadAllBytes(Application.streamingAssetsPath + "/cfgTips");
+		ArrayList list = (ArrayList)B2InputStream.readObject(new MemoryStream(bs));
+		datas = new ArrayList();
+		foreach (Hashtable map in list) {
+			datas.Add(DBTips.parse(map));
+		}
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary> 岛屿港口
+/// </summary>
+public class SIslandPort : MonoBehaviour {
+}
