@@ -15,6 +15,7 @@ public class Cfg:MonoBehaviour {
 		本地,
 		FAhost,
 		JP,
+		本机,
 	}
 
 	public static Cfg self;
@@ -82,6 +83,8 @@ public class Cfg:MonoBehaviour {
 				_gateHost = "203.0.113.3";
 			}else if (netType == NetWorkType.JP){
 				_gateHost = "203.0.113.4";
+			}else if (netType == NetWorkType.本机){
+				_gateHost = "127.0.0.1";
 			}else{
 				isNetwork = false;
 			}

@@ -1,4 +1,4 @@
-// Stand-in for NGUI 2.x UILabel: holds the raw text ([00ff00]…[-] markup kept) and logs each new text, as a player would read it.
+// Stand-in for NGUI 2.x UILabel: holds the raw text ([00ff00]…[-] markup kept) and logs each text it is given, as a player would read it.
 using UnityEngine;
 
 public class UILabel : UIWidget {
@@ -7,7 +7,6 @@ public class UILabel : UIWidget {
 	public string text {
 		get { return mText; }
 		set {
-			if (mText == value) return;
 			mText = value;
 			Debug.Log("[UILabel " + path(transform) + "] " + value);
 		}

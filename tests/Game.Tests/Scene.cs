@@ -1,0 +1,37 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>The start's scene in a fresh engine and data folder, driven frame by frame with simulated time.</summary>
+static class Scene {
+	public static void start() {
+		EngineLoop.reset();
+		Application.platform = RuntimePlatform.Android;
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		SceneBuilder.build(Cfg.NetWorkType.本机);
+		Cfg.self.gatePort = freePort();
+	}
+
+	/// <summary>Steps 0.1 s frames until cond holds; the sockets and files the game waits on are real, so a wall clock bounds it.</summary>
+	public static bool runUntil(Func<bool> cond) {
+		Stopwatch clock = Stopwatch.StartNew();
+		while (!cond()) {
+			if (clock.Elapsed.TotalSeconds > 20) return false;
+			EngineLoop.step(0.1f);
+		}
+		return true;
+	}
+
+	public static int freePort() {
+		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+		l.Start();
+		int port = ((IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		return port;
+	}
+}
