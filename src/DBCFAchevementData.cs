@@ -1,6 +1,4 @@
 using System.Collections;
-using System.IO;
-using BIO2;
 using UnityEngine;
 
 /// <summary>
@@ -15,11 +13,6 @@ public static class DBCFAchevementData {
 	public static void init(){
 		if (datas != null)
 			return;
-		byte[] bs = File.ReadAllBytes(Application.streamingAssetsPath + "/cfgAchevement");
-		ArrayList list = (ArrayList)B2InputStream.readObject(new MemoryStream(bs));
-		datas = new ArrayList();
-		foreach (Hashtable map in list) {
-			datas.Add(DBAchevement.parse(map));
-		}
+		datas = DBUtl.readCfg(Application.streamingAssetsPath + "/cfgAchevement", map => DBAchevement.parse(map));
 	}
 }

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.IO;
-using BIO2;
 using UnityEngine;
 
 /// <summary>
@@ -20,11 +19,7 @@ public static class DBCFBuildingData {
 		if (!File.Exists(file)) {
 			file = Application.streamingAssetsPath + "/cfgBuilding";
 		}
-		ArrayList list = (ArrayList)B2InputStream.readObject(new MemoryStream(File.ReadAllBytes(file)));
-		datas = new ArrayList();
-		foreach (Hashtable map in list) {
-			datas.Add(DBBuilding.parse(map));
-		}
+		datas = DBUtl.readCfg(file, map => DBBuilding.parse(map));
 		isInited = true;
 	}
 }

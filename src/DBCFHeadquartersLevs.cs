@@ -1,6 +1,4 @@
 using System.Collections;
-using System.IO;
-using BIO2;
 using UnityEngine;
 
 /// <summary>
@@ -12,12 +10,7 @@ public static class DBCFHeadquartersLevs {
 	static void init(){
 		if (datas != null)
 			return;
-		byte[] bs = File.ReadAllBytes(Application.streamingAssetsPath + "/cfgHeadquartersLevs");
-		ArrayList list = (ArrayList)B2InputStream.readObject(new MemoryStream(bs));
-		datas = new ArrayList();
-		foreach (Hashtable map in list) {
-			datas.Add(DBHeadquartersLevs.parse(map));
-		}
+		datas = DBUtl.readCfg(Application.streamingAssetsPath + "/cfgHeadquartersLevs", map => DBHeadquartersLevs.parse(map));
 	}
 
 	public static DBHeadquartersLevs getbyGIDAndLev(int gid, int lev){

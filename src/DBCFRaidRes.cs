@@ -1,6 +1,4 @@
 using System.Collections;
-using System.IO;
-using BIO2;
 using UnityEngine;
 
 /// <summary>
@@ -12,12 +10,7 @@ public static class DBCFRaidRes {
 	static void init(){
 		if (datas != null)
 			return;
-		byte[] bs = File.ReadAllBytes(Application.streamingAssetsPath + "/cfgRaidRes");
-		ArrayList list = (ArrayList)B2InputStream.readObject(new MemoryStream(bs));
-		datas = new ArrayList();
-		foreach (Hashtable map in list) {
-			datas.Add(DBRaidRes.parse(map));
-		}
+		datas = DBUtl.readCfg(Application.streamingAssetsPath + "/cfgRaidRes", map => DBRaidRes.parse(map));
 	}
 
 	public static DBRaidRes getbyID(int npcId){

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.IO;
-using BIO2;
 using UnityEngine;
 
 /// <summary>
@@ -19,10 +18,6 @@ public static class DBCFWarUnitData {
 		if (!File.Exists(file)) {
 			file = Application.streamingAssetsPath + "/cfgWarUnit";
 		}
-		ArrayList list = (ArrayList)B2InputStream.readObject(new MemoryStream(File.ReadAllBytes(file)));
-		datas = new ArrayList();
-		foreach (Hashtable map in list) {
-			datas.Add(DBWarUnit.parse(map));
-		}
+		datas = DBUtl.readCfg(file, map => DBWarUnit.parse(map));
 	}
 }

@@ -166,6 +166,19 @@ public static class DBUtl
 	}
 
 	/// <summary>
+	/// 读取配置表文件(B2的ArrayList<Hashtable>)，每行用parse转换
+	/// </summary>
+	public static ArrayList readCfg (string file, System.Func<Hashtable, object> parse)
+	{
+		ArrayList list = (ArrayList)B2InputStream.readObject (new MemoryStream (File.ReadAllBytes (file)));
+		ArrayList rows = new ArrayList ();
+		foreach (Hashtable map in list) {
+			rows.Add (parse (map));
+		}
+		return rows;
+	}
+
+	/// <summary>
 	/// Same loading flow as getFightData, but the result is parsed as an island.
 	/// </summary>
 	public static IEnumerator getNPCIsland (string file, DelegateWithParam finishCallbak)
