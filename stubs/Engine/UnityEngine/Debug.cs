@@ -7,10 +7,6 @@ namespace UnityEngine {
 			write("", message);
 		}
 
-		public static void LogWarning(object message) {
-			write("WARNING: ", message);
-		}
-
 		public static void LogError(object message) {
 			write("ERROR: ", message);
 		}

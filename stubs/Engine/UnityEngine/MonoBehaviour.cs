@@ -15,7 +15,7 @@ namespace UnityEngine {
 				awoken = true;
 				EngineLoop.call(this, "Awake");
 			}
-			bool on = active && enabled && gameObject.activeInHierarchy;
+			bool on = active && enabled;
 			if (on != enableSent) {
 				enableSent = on;
 				EngineLoop.call(this, on ? "OnEnable" : "OnDisable");

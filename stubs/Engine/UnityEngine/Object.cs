@@ -81,14 +81,7 @@ namespace UnityEngine {
 
 		// 立即销毁（Unity 推到帧末）：OnDisable、OnDestroy，离开父节点和场景
 		public static void Destroy(Object obj) {
-			GameObject go = obj as GameObject;
-			if (go == null) {
-				Component c = (Component)obj;
-				if (c is Behaviour) ((Behaviour)c).enabled = false;
-				c.destroy();
-				c.gameObject.components.Remove(c);
-				return;
-			}
+			GameObject go = (GameObject)obj;
 			go.SetActive(false);
 			go.transform.setParent(null);
 			destroyTree(go);
@@ -98,16 +91,6 @@ namespace UnityEngine {
 			foreach (Component c in go.components.ToArray()) c.destroy();
 			for (int i = 0; i < go.transform.childCount; i++) destroyTree(go.transform.GetChild(i).gameObject);
 			EngineLoop.objects.Remove(go);
-		}
-
-		public static T[] FindObjectsOfType<T>() where T : Component {
-			List<T> all = new List<T>();
-			foreach (GameObject go in EngineLoop.objects) {
-				foreach (Component c in go.components) {
-					if (c is T && go.activeInHierarchy) all.Add((T)c);
-				}
-			}
-			return all.ToArray();
 		}
 	}
 }
