@@ -23,8 +23,10 @@ public abstract class AbstractObjectPool<T> {
 			}
 		}
 		o = createObject(key);
-		lock (free) {
-			keyOf[o] = k;
+		if (o != null) {	// createObject 可能没有可建的对象
+			lock (free) {
+				keyOf[o] = k;
+			}
 		}
 		return o;
 	}

@@ -1,39 +1,34 @@
-using System.Collections;
 using UnityEngine;
 
-/// <summary> 战船对象池，每个兵种一个空闲列表
+/// <summary> 战船对象池，每个兵种(gid)一个空闲栈
 /// </summary>
 public class WarUnitPool {
-	static Hashtable pools = new Hashtable();	// gid -> ArrayList<SShip>
+	static ShipPool pool = new ShipPool();
 
 	public static void clean() {
-		pools.Clear();
+		pool = new ShipPool();
 	}
 
 	public static SShip borrowShip(int gid) {
-		ArrayList free = pools[gid] as ArrayList;
-		SShip ship = null;
-		if (free != null && free.Count > 0) {
-			ship = (SShip)free[free.Count - 1];
-			free.RemoveAt(free.Count - 1);
-		} else {
-			GameObject go = new GameObject("ship" + gid);
-			go.SetActive(false);
-			go.transform.parent = SIsland.self.transform;
-			ship = go.AddComponent<SShip>();
-			ship.gid = gid;
-		}
+		SShip ship = pool.borrowObject(gid.ToString());
 		NGUITools.SetActive(ship.gameObject, true);
 		return ship;
 	}
 
 	public static void returnShip(SShip ship) {
 		NGUITools.SetActive(ship.gameObject, false);
-		ArrayList free = pools[ship.gid] as ArrayList;
-		if (free == null) {
-			free = new ArrayList();
-			pools[ship.gid] = free;
+		pool.returnObject(ship);
+	}
+
+	class ShipPool : AbstractObjectPool<SShip> {
+		// 新船先不激活，挂在岛下
+		public override SShip createObject(string key = null) {
+			GameObject go = new GameObject("ship" + key);
+			go.SetActive(false);
+			go.transform.parent = SIsland.self.transform;
+			SShip ship = go.AddComponent<SShip>();
+			ship.gid = int.Parse(key);
+			return ship;
 		}
-		free.Add(ship);
 	}
 }
