@@ -90,6 +90,7 @@ public class SIsland : MonoBehaviour {
 			buildings.Add(b);
 		}
 		buildingsCount[cell.gid] = MapEx.getInt(buildingsCount, cell.gid) + 1;
+		Debug.Log("building " + b.attr.NameKey + " lev " + cell.lev + " at " + cell.gIndex);
 		SGrid4Terrain.self.units[cell.gIndex] = b;
 	}
 

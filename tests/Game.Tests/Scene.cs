@@ -9,12 +9,26 @@ using UnityEngine;
 
 /// <summary>The start's scene in a fresh engine and data folder, driven frame by frame with simulated time.</summary>
 static class Scene {
+	public static Gate gate;
+	public static GameServer game;
+
 	public static void start() {
+		if (gate != null) {
+			gate.stop();
+			game.stop();
+			gate = null;
+		}
 		EngineLoop.reset();
 		Application.platform = RuntimePlatform.Android;
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		SceneBuilder.build(Cfg.NetWorkType.本机);
 		Cfg.self.gatePort = freePort();
+	}
+
+	/// <summary>The start's scene with the gate and the game server in-process on free ports.</summary>
+	public static void serve() {
+		start();
+		gate = Gate.serve(Cfg.self.gatePort, freePort(), out game);
 	}
 
 	/// <summary>Steps 0.1 s frames until cond holds; the sockets and files the game waits on are real, so a wall clock bounds it.</summary>
