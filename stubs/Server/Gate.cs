@@ -20,6 +20,7 @@ public class Gate {
 	public int gamePort;
 	public string data;	// JSON 数据目录
 	public UCSignIn uc = new UCSignIn();
+	public ArrayList paths = ArrayList.Synchronized(new ArrayList());	// 收到的请求路径
 
 	TcpListener listener;
 
@@ -95,6 +96,7 @@ public class Gate {
 
 	byte[] route(string method, string path, byte[] body) {
 		Console.WriteLine("gate: " + method + " " + path);
+		paths.Add(path);
 		switch (path) {
 		case "/version": return text(version);
 		case "/upver": return text(upUrl);

@@ -25,7 +25,10 @@ namespace UnityEngine {
 			get { return Path.Combine(AppContext.BaseDirectory, "Assets", "StreamingAssets"); }
 		}
 
+		public static string openedURL;	// 最后打开的地址
+
 		public static void OpenURL(string url) {
+			openedURL = url;
 			Debug.Log("Application.OpenURL: " + url);
 		}
 
