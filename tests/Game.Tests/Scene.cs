@@ -13,6 +13,7 @@ static class Scene {
 	public static GameServer game;
 
 	public static void start() {
+		Net.close();
 		if (gate != null) {
 			gate.stop();
 			game.stop();
