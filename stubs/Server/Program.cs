@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: the HTTP gate (Gate.cs) and the TCP game server (GameServer.cs).
 //   dotnet run --project stubs/Server -- serve [--port 10000] [--game-port 10001] [--version V] [--notice TEXT]
-//       [--closed] [--cfg-ver N] [--dirtyword-ver N] [--queue SECONDS]
+//       [--closed] [--cfg-ver N] [--dirtyword-ver N] [--queue SECONDS] [--no-game]
+//   (--no-game: the gate alone, the game server stopped, as when the game server cannot be reached)
 //   dotnet run --project stubs/Server -- pack [dataDir] [outDir]
 // `pack` turns the readable JSON tables in data/ (cfg*.json, npc/*.json) into the game's binary form (B2) in
 // Assets/StreamingAssets (cfgTips.json -> cfgTips, npc/0.json -> npc/0.npc).
@@ -42,6 +43,7 @@ static class Program {
 				case "--cfg-ver": gate.cfgVer = args[++i]; break;
 				case "--dirtyword-ver": gate.dirtywordVer = args[++i]; break;
 				case "--queue": game.queueS = long.Parse(args[++i]); break;
+				case "--no-game": game.stop(); break;
 				}
 			}
 			Console.WriteLine("gate on 127.0.0.1:" + port + ", game server on 127.0.0.1:" + gamePort);
