@@ -35,7 +35,6 @@ public class TasteModeTests {
 		Assert.True(System.IO.File.Exists(data + "/user.b"));
 		Assert.True(System.IO.File.Exists(data + "/island.b"));
 
-		GlVar.islandInfor = null;
 		tasteMode(data);
 		Assert.True(Scene.runUntil(() => NPanelManager.topPanel == NPanelMain.self()));
 		Assert.Equal(4321, GlVar.islandInfor.gold);
