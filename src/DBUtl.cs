@@ -1462,7 +1462,7 @@ public static class DBUtl
 			// Only the last four messages of the batch are also put on the billboard queue.
 			if (i > j - 5) {
 				str = PStr.begin().a(data.type == DBConstDefine.CHAT_TYPE_PRIVATE ? "->" : ": ")
-					.a(data.type == DBConstDefine.CHAT_TYPE_PRIVATE ? string.Empty : data.uname2).end();
+					.a(data.type == DBConstDefine.CHAT_TYPE_PRIVATE ? data.uname2 : string.Empty).end();
 				str = PStr.begin().a("[00ff00]").a(data.uname1).a(str).a("[-]").a(data.msg).end();
 				GlVar.billboards.Enqueue(str);
 			}

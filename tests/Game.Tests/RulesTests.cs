@@ -1,0 +1,194 @@
+using System.Collections;
+using System.IO;
+using System.Linq;
+using BIO2;
+using ServiceClientBuilder;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The game's rules on the starting island npc/0 (HQ, gold mine, oil well, one store each, arsenal, tech centre, cannon, mortar, mine, walls; gold 1500, oil 1200).</summary>
+public class RulesTests {
+	static DBIsland load() {
+		Scene.start();
+		GlVar.isTasteMode = false;
+		GlVar.isEditNPC = false;
+		GlVar.FAEventCfg = new Hashtable();
+		GlVar.userInfor = DBUser.instance(1, 1);
+		// npc/0.json gives the tech centre "finishUpgradeTime": 0, packed as an int, which
+		// DBBuildingFeatureTech.parse unboxes as a long and throws on: left out here (reported, data not ours)
+		Hashtable map = (Hashtable)B2InputStream.readObject(File.OpenRead(Application.streamingAssetsPath + "/npc/0.npc"));
+		foreach (Hashtable cell in ((Hashtable)map["layoutOfDock"]).Values) MapEx.getMap(cell, "buildingFeatures")?.Remove("finishUpgradeTime");
+		GlVar.islandInfor = DBIsland.parse(map);
+		SIsland.self.init(GlVar.islandInfor, () => { }, FBattle.Type.none);
+		return GlVar.islandInfor;
+	}
+
+	static SBuilding b(int gid) {
+		return new[] { SIsland.self.buildings, SIsland.self.defenses }.SelectMany(l => l.Cast<SBuilding>()).First(x => x.gid == gid);
+	}
+
+	[Fact]
+	public void ResourcesAreStoredSharedAndRobbed() {
+		DBIsland island = load();
+		int g, o;
+		DBUtl.maxStoreRes(island, out g, out o);
+		Assert.Equal(new[] { 2500, 2500 }, new[] { g, o }); // 1500 per store + 1000
+		SBuildingResStore gs = (SBuildingResStore)b(8), os = (SBuildingResStore)b(9);
+		SBuildingRes mine = (SBuildingRes)b(5);
+		Assert.Equal(new[] { 1500, 1200 }, new[] { gs.storedRes, os.storedRes });
+		Assert.True(DBUtl.isResEnough("g", 1500));
+		Assert.False(DBUtl.isResEnough("o", 1201));
+		Assert.Equal(-100, DBUtl.diffRes("o", 1300));
+
+		mine.featureData.resProc = 100;
+		Assert.Equal(1600, DBUtl.totalGold(SIsland.self.data));
+		Assert.Equal(1200, DBUtl.totalOil(SIsland.self.data));
+		// store capped at 198000 then 20 %, mine 50 %, times 110 % against a target one level up
+		gs.storedRes = 300000;
+		float offset;
+		DBIsland target = new DBIsland();
+		target.layoutOfDock[1] = new DBIslandGridCell() { gid = 1, lev = 2 };
+		DBUtl.robMaxRes(island, target, out offset, out g, out o);
+		Assert.Equal(1.1f, offset);
+		Assert.Equal(new[] { 43615, 264 }, new[] { g, o });
+
+		// HQ takes 1000 of each; 1001 gold shared by level (1:1), the last one gets the rest
+		DBUtl.DistributResBattle(2001, 1100);
+		Assert.Equal(new[] { 1000, 1000 }, new[] { SIsland.self.headquarters.storeGold, SIsland.self.headquarters.storeOil });
+		bool mineLast = SIsland.self.buildings.IndexOf(mine) > SIsland.self.buildings.IndexOf(gs);
+		Assert.Equal(new long[] { mineLast ? 501 : 500, mineLast ? 500 : 501 }, new long[] { mine.featureData.resProc, gs.storedRes });
+		Assert.Equal(100, os.storedRes + ((SBuildingRes)b(4)).featureData.resProc);
+
+		// a second gold store (level 2, 3000): stores fill in list order, the excess is dropped
+		island.layoutOfDock[977] = new DBIslandGridCell() { gIndex = 977, gid = 8, bid = 20, lev = 2 };
+		SIsland.self.init(island, () => { }, FBattle.Type.none);
+		SBuildingResStore[] stores = SIsland.self.buildings.OfType<SBuildingResStore>().Where(s => s.gid == 8).ToArray();
+		Assert.Equal(1500, stores[0].storedRes + stores[1].storedRes);
+		SIsland.self.data.gold = 4000;
+		DBUtl.DistributRes();
+		Assert.Equal(new[] { stores[0].attr.MaxStoredGold, 4000 - stores[0].attr.MaxStoredGold }, stores.Select(s => s.storedRes));
+		SIsland.self.data.gold = 9000;
+		DBUtl.DistributRes();
+		Assert.Equal(4500, stores[0].storedRes + stores[1].storedRes);
+	}
+
+	[Fact]
+	public void BuildersArmyTechAndSkillsFollowTheTables() {
+		DBIsland island = load();
+		// HQ level 1 allows 2 gold stores (1 built) and 1 cannon, mine (built)
+		Assert.Equal(1, DBUtl.getFreeBuilders());
+		Assert.True(DBUtl.isCanCreateBuilding());
+		Assert.True(DBUtl.isCanCreateBuilding(2));
+		Assert.False(DBUtl.isCanCreateBuilding(DBConstDefine.TYPE_BUILDING_DEFENSES));
+		Assert.Equal(25, DBUtl.getHeadLevOpenWalls());
+		b(14).isUpgrade = true;
+		Assert.Equal(0, DBUtl.getFreeBuilders());
+		Assert.False(DBUtl.isCanCreateBuilding());
+
+		SBuilding arsenal = b(3);
+		island.ships.Add(new DBIslandUnit() { type = 1000, gid = 1001, bid = arsenal.data.bid, num = 4 });
+		island.TechCenterFeature.techMapShip[1009] = 2;
+		island.TechCenterFeature.techMapShip[1010] = 5;
+		// gid:num:lev:lock; 1010 needs arsenal level 2, tech level 5 has no unit row
+		Assert.Equal("1001:4:1:False 1009:0:2:False 1010:0:1:True", string.Join(" ", DBUtl.getCfgShips(arsenal).Cast<DBIslandUnit>().Select(u => u.gid + ":" + u.num + ":" + u.lev + ":" + u.isLock)));
+		Assert.Equal(new[] { 13, 14 }, DBUtl.getCfgDefenses(arsenal).Cast<DBIslandUnit>().Where(u => !u.isLock).Select(u => u.gid).OrderBy(x => x));
+		Assert.Equal(2, DBUtl.shipTechLev(1009, true));
+		Assert.Equal(2, DBUtl.shipTechLev(1010, true)); // capped by the unit's max level
+		SIsland.self.techCenter = null; // defence reads the island on screen
+		Assert.Equal(1, DBUtl.shipTechLev(1009, false));
+
+		ArrayList saved = DBCFWarUnitData.datas;
+		ArrayList rows = new ArrayList() { new DBWarUnit() { GID = 1018, Lev = 1, Type = 1000 }, new DBWarUnit() { GID = 1017, Lev = 1, Type = 1000 },
+			new DBWarUnit() { GID = 1020, Lev = 1, Type = 1002 }, new DBWarUnit() { GID = 1005, Lev = 1, Type = 1000 } };
+		rows.AddRange(saved);
+		DBCFWarUnit.init(rows);
+		try {
+			Assert.Equal(new[] { 1001, 1005, 1009, 1010 }, DBUtl.getCfgTech().Cast<DBWarUnit>().Select(u => u.GID));
+		} finally {
+			DBCFWarUnit.init(saved);
+		}
+
+		Assert.Equal(new[] { 1 }, DBUtl.getCfgGoodsByType(1).Cast<DBShop>().Select(s => s.ID));
+		GlVar.isEditNPC = true;
+		Assert.Equal(new[] { 1, 2 }, DBUtl.getCfgGoodsByType(1).Cast<DBShop>().Select(s => s.ID));
+		GlVar.isEditNPC = false;
+
+		Assert.True(DBUtl.isCanBuySkill()); // air raid: 1 allowed, 0 bought
+		island.skills[3000] = Utl.int2Bio(1);
+		Assert.False(DBUtl.isCanBuySkill());
+		Assert.Equal(new[] { 1, 2, 1 }, new[] { DBUtl.getSkillLev(3000, 2), DBUtl.getSkillLev(3000, 3), DBUtl.getSkillLev(3002, 1) });
+	}
+
+	[Fact]
+	public void ShopOffersBuildersChestsGemsAndResourcesWithTheEventDiscount() {
+		load();
+		System.Func<string> offers = () => string.Join(" ", DBUtl.getResGoods().Cast<DBShopRes>().Select(s => s.NameKey + ":" + s.BuyResValue + "/" + s.CostResValue));
+		string fixedOffers = "PetTreasureBox:1/60 10PetTreasureBox:10/490 BuyGem:15/1 BuyMonthGem:2000/20 ";
+		// capacity 2500 each; gold 1500: 10 % and fill (50 % would overflow); oil 1200: 10 %, 50 % and fill
+		Assert.Equal("BuilderQueue:1/250 " + fixedOffers + "GoldGoods1:250/2 GoldGoods3:1000/5 OilGoods1:250/2 OilGoods2:1250/6 OilGoods3:1300/6", offers());
+		GlVar.FAEventCfg["isActive"] = true;
+		GlVar.FAEventCfg["resCostReduce"] = 20;
+		Assert.Equal("BuilderQueue:1/250 " + fixedOffers + "GoldGoods1:250/1 GoldGoods3:1000/4 OilGoods1:250/1 OilGoods2:1250/4 OilGoods3:1300/4", offers());
+		GlVar.FAEventCfg.Clear();
+		GlVar.userInfor.maxOrderNum = 4;
+		GlVar.islandInfor.gold = 2500;
+		GlVar.islandInfor.oil = 2400;
+		Assert.Equal("BuilderQueue:1/2000 " + fixedOffers + "OilGoods3:100/1", offers());
+		GlVar.userInfor.maxOrderNum = 5;
+		Assert.Equal(fixedOffers.Trim() + " OilGoods3:100/1", offers());
+	}
+
+	[Fact]
+	public void DailyTasksAchievementsAwardsAndNpcLoot() {
+		DBIsland island = load();
+		System.Func<string> tasks = () => string.Join(" ", DBUtl.getTasks().Cast<DBAcheveData>().Select(t => t.currValue + (t.isFinished ? "f" : t.canAcceptPrize ? "+" : "-")));
+		Assert.False(DBUtl.hadCanAcceptPrizeTask());
+		DBPrefsTask.addShip(1001, 3);
+		DBPrefsTask.addRobShipTimes(1);
+		GlVar.userInfor.taskDaily["203"] = true;
+		// ships 3/3, rob islands 1/2, rob players claimed, pet 0/1: the daily summary waits
+		Assert.Equal("3+ 1- 0f 0- 0-", tasks());
+		Assert.True(DBUtl.hadCanAcceptPrizeTask());
+		DBPrefsTask.addRobShipTimes(1);
+		DBPrefsTask.addStrengthenPetTimes(1);
+		Assert.Equal("3+ 2+ 0f 1+ 4+", tasks());
+
+		GlVar.achievements.Clear();
+		GlVar.achievements.Add(new NAchievement() { gid = 4, localId = 1, isDraw = true, val = 1500 }); // next step: 1000 gold
+		GlVar.achievements.Add(new NAchievement() { localId = 11 }); // a gold store built
+		GlVar.achievements.Add(new NAchievement() { localId = 21 }); // 3 stars, 2 won
+		GlVar.achievements.Add(new NAchievement() { gid = 4, localId = 3, isDraw = true }); // end of the chain
+		GlVar.userInfor.npcsStars[1] = 2;
+		Assert.Equal("11+ 2+ 21-", string.Join(" ", DBUtl.getAchievements().Cast<DBAcheveData>().Select(a => a.content.localId + (a.canAcceptPrize ? "+" : "-"))));
+		Assert.True(DBUtl.hadRewardAchievement());
+		GlVar.achievements.RemoveRange(0, 2);
+		Assert.False(DBUtl.hadRewardAchievement());
+
+		island.TechCenterFeature.techMapShip[1009] = 2;
+		DBUtl.awardsActivity(new DBActivity() { GoldAward = 100, OilAward = 50, GemAward = 7, ShipIDAward = 1009, ShipNumAward = 2, BuilderAward = 1, Skill1Award = 2 });
+		Assert.Equal(new long[] { 1600, 1250, 7, 2, 2 }, new long[] { island.gold, island.oil, GlVar.userInfor.crystal, GlVar.userInfor.maxOrderNum, Utl.bio2Int((byte[])island.skills[3000]) });
+		DBIslandUnit ship = (DBIslandUnit)island.ships[island.ships.Count - 1];
+		Assert.Equal(new[] { 1009, 2, b(3).data.bid, 2 }, new[] { ship.gid, ship.num, ship.bid, ship.lev });
+
+		int g, o;
+		GlVar.userInfor.npcsGoldRes[1] = 300L;
+		GlVar.userInfor.npcsOilRes[1] = 800L;
+		DBUtl.getNpcRobRes(out g, out o, 1); // 1000/500 in the table
+		Assert.Equal(new[] { 700, 0 }, new[] { g, o });
+		DBUtl.getNpcRobRes(out g, out o, 99);
+		Assert.Equal(new[] { 0, 0 }, new[] { g, o });
+	}
+
+	[Fact]
+	public void ChatKeeps30PerChannelAndBillboardsTheLastFourOfABatch() {
+		GlVar.clean();
+		ArrayList batch = new ArrayList();
+		for (int i = 0; i < 32; i++) batch.Add(new NChat() { fromPName = "A", toPName = "", content = "m" + i });
+		batch.Add(new NChat() { fromPName = "A", toPName = "B", content = "hi", type = DBConstDefine.CHAT_TYPE_PRIVATE });
+		DBUtl.addChat(batch);
+		Assert.Equal(30, GlVar.chatPublic.Count);
+		Assert.Equal("m2", ((DBChatMsg)GlVar.chatPublic[0]).msg);
+		Assert.Single(GlVar.chatPrivate);
+		Assert.Equal(new[] { "[00ff00]A: [-]m29", "[00ff00]A: [-]m30", "[00ff00]A: [-]m31", "[00ff00]A->B[-]hi" }, GlVar.billboards);
+	}
+}
