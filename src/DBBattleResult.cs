@@ -103,7 +103,7 @@ public class DBBattleResult {
 		pieceNum = 0;
 		gold = 0;
 		oil = 0;
-		totalRobOil = 0;
+		totalRobGold = 0;
 		totalRobOil = 0;
 	}
 

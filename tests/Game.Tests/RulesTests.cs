@@ -191,4 +191,75 @@ public class RulesTests {
 		Assert.Single(GlVar.chatPrivate);
 		Assert.Equal(new[] { "[00ff00]A: [-]m29", "[00ff00]A: [-]m30", "[00ff00]A: [-]m31", "[00ff00]A->B[-]hi" }, GlVar.billboards);
 	}
+
+	[Fact]
+	public void RecordsBattleResultsAllianceAndFiles() {
+		load();
+		DBBattleResult r = new DBBattleResult();
+		Assert.Equal(0L, r.totalRobGold);
+		GlVar.userInfor.swz = 1200;
+		GlVar.targetUser = new DBUser() { swz = 1000 };
+		Cfg.self.isNetwork = true;
+		r.stars = 3; // cups against the target (see DBUtlTests): 1214 - 1200, 990 - 1000
+		Assert.Equal(new[] { 14, -10 }, new[] { r.attackRenown, r.defenseRenown });
+		r.stars = 0;
+		Assert.Equal(new[] { -46, 30 }, new[] { r.attackRenown, r.defenseRenown });
+		GlVar.isTasteMode = true; // offline: against itself, 1200 - 60 * 0.5 and 1200 + 40 * 0.5
+		Assert.Equal(new[] { -30, 20 }, new[] { r.attackRenown, r.defenseRenown });
+		FBattle.self.type = FBattle.Type.pve;
+		Assert.Equal(new[] { 0, 0 }, new[] { r.attackRenown, r.defenseRenown });
+		r.addBlastBuildings(b(8));
+		Assert.Equal(new object[] { b(8).data.bid, 8 }, new[] { r.blastBuildings.bcids[0], r.blastBuildings.bgids[0] });
+
+		// taste mode saves the user and island; otherwise nothing is written
+		DBUser u = DBUser.instance(7, 3);
+		u.heroPatchs[1] = new DBHeroPatch() { gid = 1, num = 2 };
+		u.npcsGoldRes[1] = 300L;
+		DBUtl.saveUser(u);
+		DBUtl.saveIsland(GlVar.islandInfor);
+		Assert.Equal(new[] { 7, 3, 2 }, new[] { DBUtl.getUser().uid, DBUtl.getUser().guid_step, ((DBHeroPatch)DBUtl.getUser().heroPatchs[1]).num });
+		Assert.Equal(300L, MapEx.getLong(DBUtl.getUser().npcsGoldRes, 1));
+		Assert.Equal("Island", DBUtl.getIsland().name);
+		GlVar.isTasteMode = false;
+		File.Delete(Utl.dataPath("user.b"));
+		DBUtl.saveUser(u);
+		Assert.Null(DBUtl.getUser());
+
+		DBBuildingFeatureArsenal fa = DBBuildingFeatureArsenal.parse(new Hashtable());
+		Assert.Equal(0L, fa.finishCooldownTime);
+		Assert.Empty(fa.creatingShips);
+		Assert.InRange(DBBuildingFeatureRes.parse(new Hashtable()).beginTime, Utl.nowMS() - 1000, Utl.nowMS());
+		DBBuildingFeatureTech ft = DBBuildingFeatureTech.parse(new Hashtable());
+		Assert.Equal(new[] { 1001, 1009, 1010 }, ft.techMapShip.Keys.Cast<int>().OrderBy(k => k));
+		Assert.All(ft.techMapShip.Values.Cast<int>(), v => Assert.Equal(0, v));
+
+		GlVar.setAllianceAdd(new DBAlliance() { id = "c1", addAttack = 3, eachAtt = 5, addHP = 2, eachHP = 10 });
+		GlVar.setAllianceTargetAdd(new DBAlliance() { addAttack = 3, eachAtt = 5 });
+		Assert.Equal(new[] { 0.15f, 0.2f, 0f }, new[] { GlVar.allianceAttakcAdd, GlVar.allianceHPAdd, GlVar.allianceAttackAddTarget });
+		GlVar.setAlliance(null);
+		GlVar.islandInfor.leaveAllianceTime = 0;
+		Assert.Equal("", GlVar.getAlliance().id);
+		GlVar.setAlliance(null); // leaving the (empty) alliance stamps the time
+		Assert.InRange(GlVar.islandInfor.leaveAllianceTime, Utl.nowMS() - 1000, Utl.nowMS());
+
+		// a fight record: deploy, save, read back through WWW on Android
+		DBBattle battle = new DBBattle() { beginTime = Utl.nowMS() - 5000 };
+		battle.deployArmy(1001, 2, 1000, 6, new Vector3(3, 1, 4));
+		NAttackInfo fa0 = battle.attackInfors.Peek();
+		Assert.InRange(fa0.diffTime, 5000, 6000);
+		battle.fightAttackInfors.Add(fa0);
+		battle.longOfBattle = 7000;
+		DBUtl.saveFightData(Utl.dataPath("f.fr"), battle);
+		DBBattle back = null;
+		SIsland.self.StartCoroutine(DBUtl.getFightData(Utl.dataPath("f.fr"), o => back = (DBBattle)o));
+		Assert.True(Scene.runUntil(() => back != null));
+		NAttackInfo a = (NAttackInfo)back.fightAttackInfors[0];
+		Assert.Equal(new object[] { 7000L, fa0.diffTime, 1001, 2, 6, 3f, 4f }, new object[] { back.longOfBattle, a.diffTime, a.gid, a.lvl, a.bcid, a.x, a.y });
+
+		byte[] frame = DBUtl.createMessage(new Hashtable() { { "a", 1 } });
+		MemoryStream ms = new MemoryStream(frame);
+		int len = B2InputStream.readInt(ms);
+		Assert.Equal(frame.Length - ms.Position, len);
+		Assert.Equal(1, ((Hashtable)B2InputStream.readObject(ms))["a"]);
+	}
 }
