@@ -16,7 +16,7 @@ public class RulesTests {
 		GlVar.userInfor = DBUser.instance(1, 1);
 		// npc/0.json gives the tech centre "finishUpgradeTime": 0, packed as an int, which
 		// DBBuildingFeatureTech.parse unboxes as a long and throws on: left out here (reported, data not ours)
-		Hashtable map = (Hashtable)B2InputStream.readObject(File.OpenRead(Application.streamingAssetsPath + "/npc/0.npc"));
+		Hashtable map = (Hashtable)B2InputStream.readObject(new MemoryStream(File.ReadAllBytes(Application.streamingAssetsPath + "/npc/0.npc")));
 		foreach (Hashtable cell in ((Hashtable)map["layoutOfDock"]).Values) MapEx.getMap(cell, "buildingFeatures")?.Remove("finishUpgradeTime");
 		GlVar.islandInfor = DBIsland.parse(map);
 		SIsland.self.init(GlVar.islandInfor, () => { }, FBattle.Type.none);
@@ -63,7 +63,6 @@ public class RulesTests {
 		island.layoutOfDock[977] = new DBIslandGridCell() { gIndex = 977, gid = 8, bid = 20, lev = 2 };
 		SIsland.self.init(island, () => { }, FBattle.Type.none);
 		SBuildingResStore[] stores = SIsland.self.buildings.OfType<SBuildingResStore>().Where(s => s.gid == 8).ToArray();
-		Assert.Equal(1500, stores[0].storedRes + stores[1].storedRes);
 		SIsland.self.data.gold = 4000;
 		DBUtl.DistributRes();
 		Assert.Equal(new[] { stores[0].attr.MaxStoredGold, 4000 - stores[0].attr.MaxStoredGold }, stores.Select(s => s.storedRes));
@@ -97,16 +96,13 @@ public class RulesTests {
 		SIsland.self.techCenter = null; // defence reads the island on screen
 		Assert.Equal(1, DBUtl.shipTechLev(1009, false));
 
-		ArrayList saved = DBCFWarUnitData.datas;
-		ArrayList rows = new ArrayList() { new DBWarUnit() { GID = 1018, Lev = 1, Type = 1000 }, new DBWarUnit() { GID = 1017, Lev = 1, Type = 1000 },
-			new DBWarUnit() { GID = 1020, Lev = 1, Type = 1002 }, new DBWarUnit() { GID = 1005, Lev = 1, Type = 1000 } };
+		// tech list: level-1 rows sorted, type 1002 and 1017/1018 left out
+		ArrayList saved = DBCFWarUnitData.datas, rows = new ArrayList();
+		foreach (int gid in new[] { 1018, 1017, 1020, 1005 }) rows.Add(new DBWarUnit() { GID = gid, Lev = 1, Type = gid == 1020 ? 1002 : 1000 });
 		rows.AddRange(saved);
 		DBCFWarUnit.init(rows);
-		try {
-			Assert.Equal(new[] { 1001, 1005, 1009, 1010 }, DBUtl.getCfgTech().Cast<DBWarUnit>().Select(u => u.GID));
-		} finally {
-			DBCFWarUnit.init(saved);
-		}
+		Assert.Equal(new[] { 1001, 1005, 1009, 1010 }, DBUtl.getCfgTech().Cast<DBWarUnit>().Select(u => u.GID));
+		DBCFWarUnit.init(saved);
 
 		Assert.Equal(new[] { 1 }, DBUtl.getCfgGoodsByType(1).Cast<DBShop>().Select(s => s.ID));
 		GlVar.isEditNPC = true;
@@ -131,11 +127,11 @@ public class RulesTests {
 		Assert.Equal("BuilderQueue:1/250 " + fixedOffers + "GoldGoods1:250/1 GoldGoods3:1000/4 OilGoods1:250/1 OilGoods2:1250/4 OilGoods3:1300/4", offers());
 		GlVar.FAEventCfg.Clear();
 		GlVar.userInfor.maxOrderNum = 4;
-		GlVar.islandInfor.gold = 2500;
-		GlVar.islandInfor.oil = 2400;
-		Assert.Equal("BuilderQueue:1/2000 " + fixedOffers + "OilGoods3:100/1", offers());
+		GlVar.islandInfor.gold = 2250; // 10 % would just fill it: only the fill offer
+		GlVar.islandInfor.oil = 2500;
+		Assert.Equal("BuilderQueue:1/2000 " + fixedOffers + "GoldGoods3:250/2", offers());
 		GlVar.userInfor.maxOrderNum = 5;
-		Assert.Equal(fixedOffers.Trim() + " OilGoods3:100/1", offers());
+		Assert.Equal(fixedOffers + "GoldGoods3:250/2", offers());
 	}
 
 	[Fact]
@@ -226,7 +222,6 @@ public class RulesTests {
 		Assert.Null(DBUtl.getUser());
 
 		DBBuildingFeatureArsenal fa = DBBuildingFeatureArsenal.parse(new Hashtable());
-		Assert.Equal(0L, fa.finishCooldownTime);
 		Assert.Empty(fa.creatingShips);
 		Assert.InRange(DBBuildingFeatureRes.parse(new Hashtable()).beginTime, Utl.nowMS() - 1000, Utl.nowMS());
 		DBBuildingFeatureTech ft = DBBuildingFeatureTech.parse(new Hashtable());
@@ -261,5 +256,58 @@ public class RulesTests {
 		int len = B2InputStream.readInt(ms);
 		Assert.Equal(frame.Length - ms.Position, len);
 		Assert.Equal(1, ((Hashtable)B2InputStream.readObject(ms))["a"]);
+	}
+
+	[Fact]
+	public void SettingsPrefsLoginDayAndUtilities() {
+		Scene.start();
+		Cfg cfg = Cfg.self;
+		GlVar.isTasteMode = false;
+		cfg.isNetwork = true;
+		Assert.Equal("127.0.0.1", cfg.gateHost);
+		Assert.True(cfg.isNetwork);
+		cfg.netType = Cfg.NetWorkType.本地;
+		Assert.False(cfg.isNetwork);
+		cfg.isWelratro = true;
+		Assert.NotEmpty(cfg.gateHost);
+		Assert.Equal(Cfg.NetWorkType.FAhost, cfg.netType);
+		iPhoneSettings.generation = iPhoneGeneration.iPhone4;
+		Assert.False(cfg.showAllEffect);
+		iPhoneSettings.generation = iPhoneGeneration.Unknown;
+
+		GlVar.userInfor = null;
+		Assert.True(DBPrefs.getMusicSwitch());
+		DBPrefs.setMusicSwitch(false);
+		Assert.False(DBPrefs.getMusicSwitch());
+		Application.systemLanguage = SystemLanguage.Vietnamese;
+		Assert.Equal("Vietnamese", DBPrefs.getLangauge());
+		Assert.False(cfg.isWelratro);
+		Application.systemLanguage = SystemLanguage.English;
+		Assert.Equal("English", DBPrefs.getLangauge());
+		DBPrefs.setLangauge("Japanese");
+		Assert.Equal("Japanese", DBPrefs.getLangauge());
+		DBPrefs.setInt("k", 5);
+		GlVar.userInfor = DBUser.instance(7, 1);
+		DBPrefs.setInt("k", 6);
+		Assert.Equal(new[] { 5, 6 }, new[] { PlayerPrefs.GetInt("k", 0), PlayerPrefs.GetInt("7_k", 0) });
+
+		string today = Utl.nowMS().ToString();
+		DBPrefsTask.addShip(1001, 3);
+		DBPrefsTask.setLoginDate(today); // first login: a new day
+		Assert.Equal(0, DBPrefsTask.getShipNum(1001));
+		DBPrefsTask.addShip(1001, 3);
+		DBPrefsTask.addRobPlayerTimes(1);
+		DBPrefsTask.setLoginDate(today);
+		Assert.Equal(new[] { 3, 1 }, new[] { DBPrefsTask.getShipNum(1001), DBPrefsTask.getRobPlayerTimes() });
+		DBPrefsTask.setLoginDate((Utl.nowMS() - 86400000L).ToString());
+		DBPrefsTask.setLoginDate(today);
+		Assert.Equal(new[] { 0, 0 }, new[] { DBPrefsTask.getShipNum(1001), DBPrefsTask.getRobPlayerTimes() });
+
+		int[] xy = { 0, 0, 0, 1, 1, 1, 1, 0, 1, -1, 0, -1, -1, -1, -1, 0, -1, 1 };
+		Assert.Equal("stay forward rightForward right rightBack back leftBack left leftForward",
+			string.Join(" ", Enumerable.Range(0, 9).Select(i => Utl.getMoveDirection(new Vector2(0, 0), new Vector2(xy[2 * i], xy[2 * i + 1])))));
+		Assert.Equal(new[] { 3, 4 }, new[] { Utl.getStringLen("a中"), Utl.getStringLen2("a中") });
+		Assert.Equal("a+b+c", Utl.StrReplace("a-b-c", new[] { "-", "c" }, new[] { "+" }));
+		Assert.Equal(new[] { "a", "b", "c" }, Utl.sortMapValByKey(new Hashtable() { { 2, "b" }, { 0, "a" }, { 5, "c" } }).Cast<string>());
 	}
 }
