@@ -14,11 +14,7 @@ public class RulesTests {
 		GlVar.isEditNPC = false;
 		GlVar.FAEventCfg = new Hashtable();
 		GlVar.userInfor = DBUser.instance(1, 1);
-		// npc/0.json gives the tech centre "finishUpgradeTime": 0, packed as an int, which
-		// DBBuildingFeatureTech.parse unboxes as a long and throws on: left out here (reported, data not ours)
-		Hashtable map = (Hashtable)B2InputStream.readObject(new MemoryStream(File.ReadAllBytes(Application.streamingAssetsPath + "/npc/0.npc")));
-		foreach (Hashtable cell in ((Hashtable)map["layoutOfDock"]).Values) MapEx.getMap(cell, "buildingFeatures")?.Remove("finishUpgradeTime");
-		GlVar.islandInfor = DBIsland.parse(map);
+		GlVar.islandInfor = DBIsland.parse((Hashtable)B2InputStream.readObject(new MemoryStream(File.ReadAllBytes(Application.streamingAssetsPath + "/npc/0.npc"))));
 		SIsland.self.init(GlVar.islandInfor, () => { }, FBattle.Type.none);
 		return GlVar.islandInfor;
 	}
