@@ -34,6 +34,7 @@ public static class SceneBuilder {
 		new GameObject("BackGround").AddComponent<SBackGround>();
 		new GameObject("AStar").AddComponent<AstarPath>();
 		new GameObject("PlfUCAnd").AddComponent<PlfUCAnd>();
+		new GameObject("PushBaidu").AddComponent<PushBaidu>();
 
 		GameObject cam = new GameObject("MainCamera");
 		cfg.s_MainCamera = cam.AddComponent<MyMainCamera>();

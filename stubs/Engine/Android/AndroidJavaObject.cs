@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.AndroidJavaObject (Unity 4): there is no Java VM — CallStatic goes to the C# stand-in of the Java class (same full name) when one exists, else it is logged.
+// Stand-in for UnityEngine.AndroidJavaObject (Unity 4): there is no Java VM — CallStatic goes to the C# stand-in of the Java class (same full name) when one exists; every call is logged.
 using System;
 using System.Reflection;
 
@@ -9,10 +9,9 @@ namespace UnityEngine {
 		public void CallStatic(string methodName, params object[] args) {
 			Type standIn = Type.GetType(className);
 			MethodInfo m = standIn == null ? null : standIn.GetMethod(methodName, BindingFlags.Static | BindingFlags.NonPublic);
+			Debug.Log("[Java] " + className + "." + methodName + "(" + string.Join(", ", args) + ")");
 			if (m != null) {
 				m.Invoke(null, args);
-			} else {
-				Debug.Log("[Java] " + className + "." + methodName + "(" + string.Join(", ", args) + ")");
 			}
 		}
 
