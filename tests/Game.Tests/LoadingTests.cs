@@ -30,7 +30,10 @@ public class LoadingTests {
 		// 第二次启动: 版本相同, 读缓存, 不再下载
 		editor();
 		Application.persistentDataPath = data;
-		Assert.True(Scene.runUntil(() => NPanelAlert.self.isActive));
+		DBCFBuildingData.datas = null;
+		DBCFWarUnitData.datas = null;
+		DBCFActivity.init(new System.Collections.ArrayList());
+		Assert.True(Scene.runUntil(() => DBCFBuildingData.datas != null && DBCFWarUnitData.datas != null && DBCFActivity.getListByGid(2).Count == 7));
 		Assert.Contains("/ver_cfgBuilding", Scene.gate.paths.Cast<string>());
 		Assert.DoesNotContain("/cfgBuilding", Scene.gate.paths.Cast<string>());
 		Assert.DoesNotContain("/cfgWarUnit", Scene.gate.paths.Cast<string>());
