@@ -78,6 +78,7 @@ public class DBUser {
 		}
 	}
 	public bool needLoginReward;
+	public int loginDay; // 第几天登录 (服务器计数, 只在登录应答里)
 	public Hashtable heroPatchs = new Hashtable(); // gid -> DBHeroPatch
 	public Hashtable npcsGoldRes = new Hashtable(); // npcId -> 已抢金币(long)
 	public Hashtable npcsOilRes = new Hashtable(); // npcId -> 已抢石油(long)
@@ -143,6 +144,7 @@ public class DBUser {
 		u.swz = MapEx.getInt(map, "swz");
 		u.type = MapEx.getInt(map, "type");
 		u.needLoginReward = MapEx.getBool(map, "needLoginReward");
+		u.loginDay = MapEx.getInt(map, "loginDay");
 		Hashtable patchs = MapEx.getMap(map, "heroPatchs");
 		if (patchs != null) {
 			foreach (Hashtable m in patchs.Values) {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using ServiceClientBuilder;
 
-/// <summary> 邮件列表单元 (prefab/ui/cell/cellMail); a tap hands the cell itself to onClick
+/// <summary> 邮件列表单元 (prefab/ui/cell/cellMail): sender, title, read flag; a tap hands the cell itself to onClick
 /// </summary>
 public class NCellMail : MonoBehaviour {
 	public NMail data;
@@ -18,5 +18,10 @@ public class NCellMail : MonoBehaviour {
 
 	void OnClick() {
 		onClick(this);
+	}
+
+	// 回复按钮
+	void OnClickAnswer() {
+		NPanelMail.self().answerMail(this);
 	}
 }

@@ -26,6 +26,7 @@ public class NPanelMain : NAbsPanel {
 		Label_Gold.text = GlVar.islandInfor.gold.ToString();
 		Label_Oil.text = GlVar.islandInfor.oil.ToString();
 		if(GlVar.userInfor.needLoginReward) {
+			NPanelLoginAward.self().init(GlVar.userInfor.loginDay);
 			NPanelManager.showPanel(NPanelLoginAward.self());
 		}
 	}
@@ -33,6 +34,13 @@ public class NPanelMain : NAbsPanel {
 	/// <summary> 选中建筑的操作/进度: no building progress widgets in this build
 	/// </summary>
 	public void refreshBuildingPoc() {
+	}
+
+	/// <summary> 邮件按钮: 打开邮箱页
+	/// </summary>
+	void OnClickMail() {
+		NPanelMail.self().init("1");
+		NPanelManager.showTopPanel(NPanelMail.self());
 	}
 
 	public void hideMenu() {

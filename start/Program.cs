@@ -37,7 +37,7 @@ public static class Program {
 		case "send":
 			GameObject go = GameObject.Find(w[1]);
 			if (go == null) Console.WriteLine("no active object " + w[1]);
-			else UICamera.Notify(go, w[2], w.Length > 3 ? w[3] : null);
+			else UICamera.Notify(go, w[2], w.Length > 3 ? (object)GameObject.Find(w[3]) ?? w[3] : null);	// 参数是物体名时传物体 (页签)
 			break;
 		case "type":
 			GameObject input = GameObject.Find(w[1]);
@@ -81,6 +81,8 @@ public static class Program {
 			if (!c.gameObject.activeInHierarchy) continue;
 			UILabel l = c.GetComponent<UILabel>();
 			if (l != null && l.text != "") Console.WriteLine("    " + c.name + ": " + l.text);
+			UISprite sp = c.GetComponent<UISprite>();
+			if (sp != null && !string.IsNullOrEmpty(sp.spriteName)) Console.WriteLine("    " + c.name + ": <" + sp.spriteName + ">");
 			showLabels(c);
 		}
 	}

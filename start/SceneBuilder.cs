@@ -24,6 +24,12 @@ public static class SceneBuilder {
 		}
 		NPanelMail mail = cfg.panelManager.transform.Find("PanelMail").GetComponent<NPanelMail>();
 		mail.mailTypePop.eventReceiver = mail.gameObject;
+		mail.PanelContent02.AddComponent<UIPanel>();
+		foreach (string tab in new string[] { "1", "2", "3" }) {
+			new GameObject(tab).transform.parent = mail.tabRoot;	// 页签: 点击时 OnClickTab(页签)
+		}
+		blankWidgets(Utl.loadGobj("prefab/ui/cell/cellAwardGroup").GetComponent<NCellAwardGroup>());
+		blankWidgets(Utl.loadGobj("prefab/ui/cell/cellMail").GetComponent<NCellMail>());
 		cfg.panelPublic = new GameObject("PanelPublic").AddComponent<NPanelPublic>();
 
 		GameObject island = new GameObject("Island");
@@ -55,6 +61,7 @@ public static class SceneBuilder {
 			GameObject go = new GameObject(f.Name);
 			go.transform.parent = c.transform;
 			f.SetValue(c, t == typeof(GameObject) ? go : t == typeof(Transform) ? (object)go.transform : go.AddComponent(t));
+			if (t == typeof(UILocalize)) go.AddComponent<UILabel>();
 		}
 	}
 

@@ -157,6 +157,7 @@ public class GameServer {
 			NMail mail = NMail.parse((Hashtable)args[0]);
 			mail.mid = nextMid++;
 			mail.isRead = false;
+			mail.fromPName = ss.acc == null ? null : ss.acc.island.name;	// 发件人 = 当前玩家
 			Account to = byName(mail.toPName);
 			if (mail.type == 3) {
 				serviceMails.Add(mail);
