@@ -155,6 +155,9 @@ public class NPanelLoading : NAbsPanel {
 		if(Cfg.self.isWelratro && PlfWELRATRO.self.isUseLoginSDK && NPanelLogin4FA.self.isFinishLogin) {
 			return;
 		}
+		if(NPanelLogin.self.isFinishLogin) {	// 账号登录界面已登录, 交回的结果在本界面继续 (不再检查版本、用设备号登录)
+			return;
+		}
 		if(this.isActive == false){
 			return;
 		}

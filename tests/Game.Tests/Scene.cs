@@ -13,6 +13,8 @@ static class Scene {
 	public static GameServer game;
 
 	public static void start() {
+		Net.close();	// the last client's connection; a fresh client has no account yet
+		GlVar.platformUid = string.Empty;
 		if (gate != null) {
 			gate.stop();
 			game.stop();
@@ -29,6 +31,16 @@ static class Scene {
 	public static void serve() {
 		start();
 		gate = Gate.serve(Cfg.self.gatePort, freePort(), out game);
+	}
+
+	/// <summary>Another client (fresh engine, data folder and scene) against the servers already running.</summary>
+	public static void again() {
+		int port = Cfg.self.gatePort;
+		Gate g = gate;
+		gate = null;
+		start();
+		gate = g;
+		Cfg.self.gatePort = port;
 	}
 
 	/// <summary>Steps 0.1 s frames until cond holds; the sockets and files the game waits on are real, so a wall clock bounds it.</summary>
