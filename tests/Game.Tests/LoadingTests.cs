@@ -16,13 +16,12 @@ public class LoadingTests {
 		editor();
 		Scene.gate.notice = "Hello";
 		string data = Application.persistentDataPath;
-		Assert.True(Scene.runUntil(() => NPanelAlert.self.isActive));
+		Assert.True(Scene.runUntil(() => NPanelAlert.self.isActive && NPanelNotice.self.isActive));
 		Assert.Equal(Localization.instance.Get("NetworkFailed"), NPanelAlert.self.Label_Msg.text);
 		Assert.Equal("Hello", NPanelNotice.self.Label_Msg.text);
-		Assert.True(NPanelNotice.self.isActive);
 		Assert.Equal("127.0.0.1", Cfg.self.host);
 		Assert.Equal(1, Cfg.self.serverID);
-		Assert.True(Scene.runUntil(() => File.Exists(data + "/cfgBuilding") && File.Exists(data + "/cfgWarUnit")));
+		Assert.True(Scene.runUntil(() => File.Exists(data + "/cfgBuilding") && File.Exists(data + "/cfgWarUnit") && File.Exists(data + "/cfgActivity")));
 		Assert.Equal("1", File.ReadAllText(data + "/cfgActivityVer.txt"));
 		Assert.Equal(7, DBCFActivity.getListByGid(2).Count);
 		Assert.Contains("/cfgBuilding", Scene.gate.paths.Cast<string>());

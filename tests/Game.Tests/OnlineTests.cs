@@ -39,6 +39,7 @@ public class OnlineTests {
 		login();
 		RecordingPanel rec = new GameObject("PanelRec").AddComponent<RecordingPanel>();
 		NPanelManager.showTopPanel(rec);
+		GlVar.chatPublic.Clear();
 		Net.createBuilding(7, 14, 820, "gold", 250, 0, 60000L);
 		Net.produceArmy(3, 1001, 5, "gold", 100, 0);
 		Net.findBeAttactPlayer("gold", 50, 0);
@@ -86,9 +87,9 @@ public class OnlineTests {
 		NAbsPanel.OnNetWorkData players = null;
 		Assert.True(Scene.runUntil(() => (players = other.poll()) != null));
 		other.dispacher.loginUPlayer(((NPlayer)((ArrayList)players.obj)[0]).pid);
-		int before = GlVar.chatPublic.Count;
+		GlVar.chatPublic.Clear();
 		other.dispacher.sendChat(new NChat() { fromPName = "Player2", content = "ahoy", type = 0 });
-		Assert.True(Scene.runUntil(() => GlVar.chatPublic.Count > before));
+		Assert.True(Scene.runUntil(() => GlVar.chatPublic.Count > 0));
 		DBChatMsg got = (DBChatMsg)GlVar.chatPublic[GlVar.chatPublic.Count - 1];
 		Assert.Equal("Player2", got.uname1);
 		Assert.Equal("ahoy", got.msg);
