@@ -10,8 +10,8 @@ namespace UnityEngine {
 		}
 	}
 
-	// 空声音：长度 0
+	// 空声音：每个都长 1 秒
 	public class AudioClip : Object {
-		public float length { get { return 0; } }
+		public float length { get { return 1; } }
 	}
 }

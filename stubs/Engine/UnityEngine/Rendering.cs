@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine rendering (Unity 4): Camera, RenderSettings, Material, Shader, LineRenderer — nothing is drawn.
+// Stand-in for UnityEngine rendering (Unity 4): Camera, RenderSettings, Material, Shader, LineRenderer (keeps its end points) — nothing is drawn.
 namespace UnityEngine {
 	public class Camera : Behaviour {
 		public Ray ScreenPointToRay(Vector3 position) {
@@ -21,11 +21,15 @@ namespace UnityEngine {
 		}
 	}
 
+	// 线不画出来，只记下两个端点
 	public class LineRenderer : Component {
+		public Vector3[] points = new Vector3[2];
+
 		public void SetColors(Color start, Color end) {
 		}
 
 		public void SetPosition(int index, Vector3 position) {
+			points[index] = position;
 		}
 	}
 }

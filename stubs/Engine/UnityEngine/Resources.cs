@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Resources and TextAsset (Unity 4): text assets from Assets/Resources/<path>.txt; blank prefabs listed in Assets/Resources/prefabs.txt.
+// Stand-in for UnityEngine.Resources and TextAsset (Unity 4): text assets from Assets/Resources/<path>.txt; blank prefabs listed in Assets/Resources/prefabs.txt, their scripts linked to each other.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -33,10 +33,20 @@ namespace UnityEngine {
 				go.template = true;
 				EngineLoop.objects.Remove(go);
 				foreach (string s in scripts) go.AddComponent(findType(s));
+				link(go);
 				found = typeof(Component).IsAssignableFrom(type) ? go.GetComponent(type) ?? go.AddComponent(type) : go;
 			}
 			cache[key] = found;
 			return found;
+		}
+
+		// 预制体里脚本之间的引用（Inspector 里连好的）：空的组件字段指向同一对象上该类型的组件
+		static void link(GameObject go) {
+			foreach (Component c in go.components) {
+				foreach (System.Reflection.FieldInfo f in c.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public)) {
+					if (typeof(Component).IsAssignableFrom(f.FieldType) && f.GetValue(c) == null) f.SetValue(c, go.GetComponent(f.FieldType));
+				}
+			}
 		}
 
 		// prefabs.txt 中该路径的脚本名，没有该路径时为 null
