@@ -40,9 +40,21 @@ public static class SceneBuilder {
 		cam.AddComponent<AudioSource>();
 		cfg.u_uiCamera = new GameObject("UICamera").AddComponent<Camera>();
 		cfg.u_PanelScreenTouch = new GameObject("PanelScreenTouch").AddComponent<MyUIDragObject>();
+		cfg.s_attackRangeMax = hidden<SAttackRange>("AttackRangeMax");
+		cfg.s_attackRangeMin = hidden<SAttackRange>("AttackRangeMin");
+		hidden<SCelebrateEffect>("CelebrateEffect");
+		hidden<SExplorePlayer>("ExplorePlayer");
 		blankWidgets(cfg);
 
 		new GameObject("Main").AddComponent<Main>();
+	}
+
+	// 先不显示的场景对象，带空的子控件
+	static T hidden<T>(string name) where T : Component {
+		T c = new GameObject(name).AddComponent<T>();
+		blankWidgets(c);
+		c.gameObject.SetActive(false);
+		return c;
 	}
 
 	/// <summary> 场景里没连上的界面控件: a blank child widget named after the field
