@@ -66,8 +66,6 @@ public class SBackGround : UIEventListener {
             // call.
             Invoke("doLongPress", 0.5f);
         }else{
-            isLongPress = false;
-            isDrag = false;
             Cfg.self.u_PanelScreenTouch.canMove = true;
             CancelInvoke("doLongPress");
         }

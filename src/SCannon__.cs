@@ -133,6 +133,11 @@ public class SCannon : MonoBehaviour
     private void onFinshFire (object obj) {
         if(obj != null){
             FBullet firedBullet = (FBullet)obj;
+            // Releases the route slot taken in whenFireAn so later shots can fly again.
+            int times = (int)MapEx.getInt(bulletMap, firedBullet.callbackPara);
+            times--;
+            times = times < 0 ? 0 : times;
+            bulletMap[firedBullet.callbackPara] = times;
             // On the home island a bullet is only decoration: it is returned to the pool with no
             // blast or damage.
             if(GlVar.gameMode == GameMode.main){
@@ -155,12 +160,7 @@ public class SCannon : MonoBehaviour
                 if(onFinishCallback != null) onFinishCallback(firedBullet.targetobjID);
             }
             SEffectPool.returnBullet(bulletData.Resouce, firedBullet);
-            // Releases the route slot taken in whenFireAn so later shots can fly again.
-            int times = (int)MapEx.getInt(bulletMap, firedBullet.callbackPara);
-            times--;
-            times = times < 0 ? 0 : times;
-            bulletMap[firedBullet.callbackPara] = times;
-        }else{// 无子弹的爆炸
+        }else if(GlVar.gameMode != GameMode.main){// 无子弹的爆炸(主岛上同样没有)
             if(bulletData.LockTarget){
                 hitEffect(target.position + Vector3.up);
             }else{
