@@ -23,7 +23,7 @@ public class SceneBehaviourTests {
 		cannon.firePoint = tower.transform;
 		SShip ship = new GameObject("ship").AddComponent<SShip>();
 		ship.transform.position = new Vector3(10.5f, 0, 2.5f);
-		DBBullet bullet = new DBBullet { Resouce = "cannonball", OnHitRes = SEffect.C_OnHitCannonball, LockTarget = true, Speed = 10 };
+		DBBullet bullet = new DBBullet { Resouce = "cannonball", OnHitRes = SEffect.C_OnHitCannonball, LockTarget = false, Speed = 10, Height = 2 };
 		ArrayList hits = new ArrayList();
 		DelegateWithParam onHit = o => hits.Add(o);
 		SCannon.clean();
@@ -32,6 +32,7 @@ public class SceneBehaviourTests {
 		run(0.6f);	// two bullets fly 8 units at 10/s; the third shot on the route has no bullet and hits after 0.5 s
 		Assert.Equal(new object[] { ship.transform.GetInstanceID() }, hits.ToArray());
 		Assert.NotNull(GameObject.Find("OnHitCannonball(Clone)"));
+		Assert.True(GameObject.Find("cannonball").transform.position.y > 2);	// an arc 2 high over the line to the target
 		run(0.5f);
 		Assert.Equal(new object[] { ship.transform.GetInstanceID(), ship.transform.GetInstanceID(), ship.transform.GetInstanceID() }, hits.ToArray());
 		run(1f);
