@@ -191,6 +191,20 @@ public class SceneBehaviourTests {
 		Assert.True(Scene.runUntil(() => Vector3.Distance(ship.transform.position, new Vector3(4, 0, 4)) < 0.25f));
 		Assert.InRange(Time.time - start, 3.8f, 4.1f);	// 8 units at 2 a second
 
+		SBirdes flock = new GameObject("Birds").AddComponent<SBirdes>();
+		flock.birde2 = new GameObject("bird2");
+		flock.birde2.SetActive(false);
+		SBird bird = flock.birde2.AddComponent<SBird>();
+		bird.bird = Utl.createTradeShip(1, 0, route);
+		bird.action = flock.birde2.AddComponent<Animator>();
+		flock.birde3 = new GameObject("bird3");
+		flock.init();
+		Assert.Equal(2, bird.bird.maxSpeed);
+		iPhoneSettings.generation = iPhoneGeneration.iPhone4;	// an old device shows fewer effects
+		flock.init();
+		iPhoneSettings.generation = iPhoneGeneration.Unknown;
+		Assert.False(flock.birde2.activeSelf || flock.birde3.activeSelf);
+
 		ArrayList lines = Utl.drawGrid(Vector3.zero, 3, 4, 1f, Color.white, SIsland.self.gridRoot.transform, 0.1f);
 		Assert.Equal((3 + 1) + (4 + 1), lines.Count);
 		LineRenderer lastRow = (LineRenderer)lines[3];
