@@ -103,14 +103,19 @@ public class SceneBehaviourTests {
 	}
 
 	[Fact]
-	public void TapSelectsABuildingOrReleasesItAndALongPressRepeatsOnlyInAFight() {
+	public void TapsSelectOrReleaseBuildingsLongPressRepeatsOnlyInAFightAndSwipesLeaveATrail() {
 		Scene.start();
 		DBIsland island = null;
 		Main.self.StartCoroutine(DBUtl.getNPCIsland(Application.streamingAssetsPath + "/npc/0.npc", o => island = (DBIsland)o));
 		Assert.True(Scene.runUntil(() => island != null));
 		SIsland.self.init(island, () => { }, FBattle.Type.none);
 		SBuilding hq = SIsland.self.headquarters;
-		MyMainCamera.lastHit = new RaycastHit { point = hq.transform.position };
+		Camera eye = new GameObject("eye").AddComponent<Camera>();
+		eye.transform.position = new Vector3(0, 30, 0);
+		eye.transform.rotation = Quaternion.Euler(new Vector3(90, 0, 0));	// looking down: screen (x, y) over ground (x, 0, y)
+		Vector3 tap = Utl.getClickObjPosition(eye, new Vector2(hq.transform.position.x, hq.transform.position.z));
+		Assert.True(Vector3.Distance(hq.transform.position, tap) < 0.01f);
+		MyMainCamera.lastHit = new RaycastHit { point = tap };
 		send("OnPress", true);
 		send("OnPress", false);
 		send("OnClick");
@@ -144,6 +149,15 @@ public class SceneBehaviourTests {
 		send("OnPress", false);
 		Assert.Equal(2, calls);
 		SBackGround.self.onClickCallback = null;
+
+		ArrayList trail = null;
+		TouchPhase[] phases = { TouchPhase.Began, TouchPhase.Moved, TouchPhase.Moved, TouchPhase.Ended };
+		for (int i = 0; i < phases.Length; i++) {
+			Input.touches = new Touch[] { new Touch { phase = phases[i], position = new Vector2(10 * i, 0) } };
+			Utl.getTouchTrade(null, o => trail = (ArrayList)o);
+			EngineLoop.step(0.1f);
+		}
+		Assert.Equal(new object[] { new Vector2(10, 0), new Vector2(20, 0) }, trail.ToArray());
 	}
 
 	[Fact]

@@ -1,10 +1,10 @@
-// Stand-in for UnityEngine.Input and Touch (Unity 4): no touches or mouse; a key pressed by the start (Input.pressKey) is "up" for one frame.
+// Stand-in for UnityEngine.Input and Touch (Unity 4): no mouse; touches set for one frame (Input.touches); a key pressed by the start (Input.pressKey) is "up" for one frame.
 namespace UnityEngine {
 	public static class Input {
 		static KeyCode pending, up;
 
-		public static int touchCount { get { return 0; } }
-		public static Touch[] touches { get { return new Touch[0]; } }
+		public static Touch[] touches = new Touch[0];	// 这一帧的手指，下一帧清空
+		public static int touchCount { get { return touches.Length; } }
 		public static Vector3 mousePosition { get { return Vector3.zero; } }
 
 		public static bool GetMouseButtonDown(int button) { return false; }
@@ -24,6 +24,7 @@ namespace UnityEngine {
 		internal static void nextFrame() {
 			up = pending;
 			pending = KeyCode.None;
+			touches = new Touch[0];
 		}
 	}
 

@@ -1,9 +1,11 @@
-// Stand-in for UnityEngine physics (Unity 4): Physics (no colliders, Raycast misses), Ray, RaycastHit, LayerMask, Rigidbody, Collider, CharacterController.
+// Stand-in for UnityEngine physics (Unity 4): Physics (no colliders; Raycast hits only the ground, the plane y = 0), Ray, RaycastHit, LayerMask, Rigidbody, Collider, CharacterController.
 namespace UnityEngine {
 	public static class Physics {
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) {
 			hitInfo = new RaycastHit();
-			return false;
+			if (ray.direction.y >= 0 == ray.origin.y >= 0) return false;
+			hitInfo.point = ray.origin - ray.direction * (ray.origin.y / ray.direction.y);
+			return true;
 		}
 	}
 

@@ -1,8 +1,9 @@
 // Stand-in for UnityEngine rendering (Unity 4): Camera, RenderSettings, Material, Shader, LineRenderer (keeps its end points) — nothing is drawn.
 namespace UnityEngine {
 	public class Camera : Behaviour {
+		// 正交相机，一像素一单位：从相机平面上的屏幕点沿相机朝向
 		public Ray ScreenPointToRay(Vector3 position) {
-			return new Ray(position, Vector3.forward);
+			return new Ray(transform.position + transform.rotation * new Vector3(position.x, position.y, 0), transform.forward);
 		}
 	}
 
