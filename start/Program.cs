@@ -37,7 +37,7 @@ public static class Program {
 		case "send":
 			GameObject go = GameObject.Find(w[1]);
 			if (go == null) Console.WriteLine("no active object " + w[1]);
-			else UICamera.Notify(go, w[2], w.Length > 3 ? w[3] : null);
+			else UICamera.Notify(go, w[2], w.Length > 3 ? arg(w[3]) : null);
 			break;
 		case "type":
 			GameObject input = GameObject.Find(w[1]);
@@ -62,6 +62,12 @@ public static class Program {
 			Console.WriteLine("commands: send <object> <method> [arg] | type <object> <text> | key escape | wait <seconds> | show | quit");
 			break;
 		}
+	}
+
+	// true/false 是 bool 参数（OnPress），其余是字符串
+	static object arg(string s) {
+		bool b;
+		return bool.TryParse(s, out b) ? (object)b : s;
 	}
 
 	// 显示中的界面和它们的文字
