@@ -46,19 +46,7 @@ public class GameServer {
 
 	public void start() {
 		listener = new TcpListener(IPAddress.Loopback, port);
-		listener.Start();
-		TcpListener l = listener;
-		new Thread(() => {
-			while (true) {
-				TcpClient c;
-				try {
-					c = l.AcceptTcpClient();
-				} catch (Exception) {
-					return;
-				}
-				new Thread(() => serve(c)) { IsBackground = true }.Start();
-			}
-		}) { IsBackground = true }.Start();
+		Gate.accept(listener, serve);
 	}
 
 	/// <summary> 停服: 关掉监听和所有连接 (账号留着, start() 再开)

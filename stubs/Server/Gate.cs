@@ -41,12 +41,18 @@ public class Gate {
 	}
 
 	public void start() {
-		listener.Start();
+		accept(listener, serve);
+	}
+
+	/// <summary> 开始监听, 每个连接一个线程 (网关和游戏服务器共用)
+	/// </summary>
+	public static void accept(TcpListener l, Action<TcpClient> serve) {
+		l.Start();
 		new Thread(() => {
 			while (true) {
 				TcpClient c;
 				try {
-					c = listener.AcceptTcpClient();
+					c = l.AcceptTcpClient();
 				} catch (Exception) {
 					return;
 				}

@@ -116,7 +116,7 @@ public class OnlineTests {
 		UICamera.lastTouchTime = DateTime.Now.ToFileTime() / 10000 - 21 * 60 * 1000;
 		Assert.True(Scene.runUntil(() => NPanelAlert.self.isActive));
 		Assert.Equal(Localization.instance.Get("OutOfTimeTip"), NPanelAlert.self.Label_Msg.text);
-		Assert.True(Scene.game.requests.ContainsKey("downLine"));
+		Assert.True(Scene.runUntil(() => Scene.game.requests.ContainsKey("downLine")));
 		NPanelAlert.self.gameObject.SendMessage("onClickButton1");
 		Assert.Same(NPanelLoading.self(), NPanelManager.topPanel);
 	}
