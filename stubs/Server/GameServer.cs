@@ -7,7 +7,6 @@ using System.Collections;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 using BIO2;
 using ServiceClientBuilder;
 
