@@ -70,9 +70,11 @@ public class Main : MonoBehaviour {
             url = PStr.begin().a("").a(Cfg.self.gateHost).a(":").a(Cfg.self.gatePort).a("/dirtyword").end();
             www = new WWW(url);
             yield return www;
-            buff = www.text;
-            File.WriteAllText(Application.persistentDataPath + "/dirtywordVer.txt", nVer);
-            File.WriteAllText(Application.persistentDataPath + "/dirtyword.txt", buff);
+            if (string.IsNullOrEmpty(www.error)) {
+                buff = www.text;
+                File.WriteAllText(Application.persistentDataPath + "/dirtywordVer.txt", nVer);
+                File.WriteAllText(Application.persistentDataPath + "/dirtyword.txt", buff);
+            }
         } else {
             string file = Application.persistentDataPath + "/dirtyword.txt";
             if (File.Exists(file)) {

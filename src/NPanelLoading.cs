@@ -207,7 +207,7 @@ public class NPanelLoading : NAbsPanel {
 		}
 		
 		byte[] buff = null;
-		if(string.Compare(ver,nVer)<0) {
+		if(ver.stringToInt() < nVer.stringToInt()) {
 			url = CFG.HTTP + "://" + Cfg.self.gateHost + ":" + Cfg.self.gatePort + "/cfgActivity?chl=" + "uc";
 			www = new WWW(url);
 			yield return www;
@@ -281,7 +281,7 @@ public class NPanelLoading : NAbsPanel {
 		
 		byte[] buff = null;
 		Debug.Log("update building=="+ver.stringToInt()+"======"+nVer.stringToInt());
-		if(string.Compare(ver,nVer)<0) {
+		if(ver.stringToInt() < nVer.stringToInt()) {
 			url = CFG.HTTP + "://" + Cfg.self.gateHost + ":" + Cfg.self.gatePort + "/cfgBuilding";
 			www = new WWW(url);
 			yield return www;

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -38,6 +39,14 @@ public class LoadingTests {
 		Assert.DoesNotContain("/cfgWarUnit", Scene.gate.paths.Cast<string>());
 		Assert.DoesNotContain("/cfgActivity", Scene.gate.paths.Cast<string>());
 		Assert.Equal(1000, DBCFBuilding.getbyGIDAndLev(1, 1).MaxStoredGold);
+
+		// 缓存的版本 9, 网关的 10: 按数字比较, 重新下载
+		editor();
+		Application.persistentDataPath = data;
+		File.WriteAllText(data + "/cfgBuildingVer.txt", "9");
+		File.WriteAllText(data + "/cfgActivityVer.txt", "9");
+		Scene.gate.cfgVer = "10";
+		Assert.True(Scene.runUntil(() => File.ReadAllText(data + "/cfgBuildingVer.txt") == "10" && File.ReadAllText(data + "/cfgActivityVer.txt") == "10"));
 	}
 
 	[Fact]
@@ -66,7 +75,24 @@ public class LoadingTests {
 
 	[Fact]
 	public void ANewerDirtyWordListReplacesTheBundledOne() {
+		// 下载失败: 不记下新版本, 下次启动再下载
 		editor();
+		string data = Application.persistentDataPath, folder = Scene.gate.data;
+		Scene.gate.data = data;
+		Scene.gate.dirtywordVer = "2";
+		StringWriter log = new StringWriter();
+		TextWriter stdout = Console.Out;
+		Console.SetOut(log);
+		try {
+			Assert.True(Scene.runUntil(() => log.ToString().Contains("len====")));	// 敏感词加载结束
+		} finally {
+			Console.SetOut(stdout);
+		}
+		Assert.False(File.Exists(data + "/dirtywordVer.txt"));
+
+		editor();
+		Application.persistentDataPath = data;
+		Scene.gate.data = folder;
 		Scene.gate.dirtywordVer = "2";
 		Assert.True(Scene.runUntil(() => Trie.getInstanse().filter("swindle") != "swindle"));
 		Assert.Equal("2", File.ReadAllText(Application.persistentDataPath + "/dirtywordVer.txt"));
