@@ -117,8 +117,7 @@ public class PushMsgLocal : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Cancels by the unsubstituted template, not by the text with the name filled in that
-	/// pushBuildingUpgrade scheduled.
+	/// Cancels by the same text, with the name filled in, that pushBuildingUpgrade scheduled.
 	/// </summary>
 	public static void cancelPushBuildingUp(SBuilding b){
 		string msg = string.Empty;
@@ -147,6 +146,7 @@ public class PushMsgLocal : MonoBehaviour {
 			}
 			break;
 		}
+		msg = msg.Replace("@Name@", Utl.getLocString(b.attr.NameKey));
 		cancelNotifyByMsg(msg);
 	}
 }

@@ -115,7 +115,7 @@ public class PlatformTests {
 		Assert.Equal(new ArrayList { new DictionaryEntry("Headquarters has finished upgrading", 98L), new DictionaryEntry("Cannon has finished upgrading", 58L) }, CBPushServer.msgs);
 
 		PushMsgLocal.cancelPushBuildingUp(hq);
-		Assert.Equal(new ArrayList { "@Name@ has finished upgrading" }, CBPushServer.cancelled);
+		Assert.Equal(new ArrayList { new DictionaryEntry("Cannon has finished upgrading", 58L) }, CBPushServer.msgs);
 	}
 
 	[Fact]
