@@ -16,7 +16,7 @@ public class DBPrefsTask {
 		public static DateTime getLoginDate ()
 		{
 				long t = NumEx.stringToLong (DBPrefs.getStr (loginDate, string.Empty));
-				DateTime time = new DateTime (t * 10000);//转为c#中的100ns为单位的时间
+				DateTime time = new DateTime (1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds (t);//毫秒(从1970起)转为c#的时间
 				return time;
 		}
 

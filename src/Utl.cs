@@ -492,7 +492,7 @@ public static ArrayList drawGrid(Vector3 origin, int numRows, int numCols, float
 
   public static DateTime now()
   {
-      DateTime t = new DateTime(nowMS() * TimeSpan.TicksPerMillisecond, DateTimeKind.Utc);
+      DateTime t = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(nowMS());
 
       return t;
   }
@@ -574,6 +574,10 @@ public static ArrayList drawGrid(Vector3 origin, int numRows, int numCols, float
       }
       catch (System.Exception)
       {
+      }
+      finally
+      {
+        tcpClient.Close();
       }
     }
     // 不能连接到授时服务器，使用本机时间

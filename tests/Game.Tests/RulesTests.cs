@@ -291,6 +291,7 @@ public class RulesTests {
 		DBPrefsTask.addShip(1001, 3);
 		DBPrefsTask.setLoginDate(today); // first login: a new day
 		Assert.Equal(0, DBPrefsTask.getShipNum(1001));
+		Assert.Equal(new[] { System.DateTime.UtcNow.Year, System.DateTime.UtcNow.Year }, new[] { Utl.now().Year, DBPrefsTask.getLoginDate().Year });
 		DBPrefsTask.addShip(1001, 3);
 		DBPrefsTask.addRobPlayerTimes(1);
 		DBPrefsTask.setLoginDate(today);
