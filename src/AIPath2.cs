@@ -273,6 +273,7 @@ public class AIPath2 : MonoBehaviour {
 
 		p.Claim (this);
 
+		if (path != null) path.Release (this);
 		path = p;
 
         for (int i = 0; i < path.vectorPath.Count - 1; i++) {
@@ -452,7 +453,7 @@ public class AIPath2 : MonoBehaviour {
 		Quaternion rot = tr.rotation;
 		Quaternion toTarget = Quaternion.LookRotation(dir);
 		
-		rot = Quaternion.Slerp (rot , toTarget , turningSpeed * Time.fixedDeltaTime);
+		rot = Quaternion.Slerp (rot , toTarget , turningSpeed * Time.deltaTime);
 
         Vector3 euler = rot.eulerAngles;
         euler.z = 0;

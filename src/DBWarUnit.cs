@@ -335,7 +335,7 @@ public class DBWarUnit {
 				map ["Lev"] = this.Lev;
 				map ["BuildTimeS"] = this.BuildTimeS;
 				map ["BuildRscType1"] = this.BuildRscType1;
-				map ["BuildCost"] = this.BuildCost;
+				map ["BuildCost"] = Utl.bio2Int (_BuildCost);
 				map ["BuildTimeM"] = this.BuildTimeM;
 				map ["BuildRscType2"] = this.BuildRscType2;
 				map ["UpCost"] = this.UpCost;

@@ -11,6 +11,7 @@ public class Net
 		public static Tcp net = new Tcp ();
 		private static string preFunctionName = string.Empty;
 		private static int fCount = 0;
+		private static object signLock = new object ();
 
 		/// <summary>
 		/// On the first call this marks the connection as made before init and connect run, so a
@@ -37,10 +38,9 @@ public class Net
 		/// </summary>
 		public static string sign (string functionName)
 		{
-				// preFunctionName is reassigned below, so later callers may lock a different
-				// string object than earlier ones. The lock does not by itself keep fCount and
-				// preFunctionName consistent across threads.
-				lock (preFunctionName) {
+				// One lock object for every caller keeps fCount and preFunctionName consistent
+				// across threads.
+				lock (signLock) {
 						long time = Utl.nowMS ();
 						if (preFunctionName == functionName) {
 								fCount++;

@@ -162,7 +162,7 @@ public class SCannon : MonoBehaviour
             SEffectPool.returnBullet(bulletData.Resouce, firedBullet);
         }else if(GlVar.gameMode != GameMode.main){// 无子弹的爆炸(主岛上同样没有)
             if(bulletData.LockTarget){
-                hitEffect(target.position + Vector3.up);
+                if(target != null) hitEffect(target.position + Vector3.up);
             }else{
                 hitEffect(targetPos);
             }
