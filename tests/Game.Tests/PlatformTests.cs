@@ -101,7 +101,6 @@ public class PlatformTests {
 		building(island.defenses, DBConstDefine.GID_BUILDING_DEFENSE_CANNON, DBConstDefine.TYPE_BUILDING_DEFENSES, "Cannon", 60500);
 		building(island.traps, DBConstDefine.GID_BUILDING_TRAP_MINE, DBConstDefine.TYPE_BUILDING_TRAP, "Mine", 5500);
 		CBPushServer.msgs.Clear();
-		CBPushServer.cancelled.Clear();
 
 		GlVar.gameMode = GameMode.fight;
 		PushMsgLocal.scheduleBuildingsUpgrade();
